@@ -8,6 +8,6 @@ public class ReloadSMB : StateMachineBehaviour
     /// </summary>
     public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        Undying.GameCharacter.ICody cody = animator.gameObject.GetComponent<Undying.GameCharacter.ICody>();
+        Undying.GameCharacter.IPartnerCody cody = animator.gameObject.GetComponent<Undying.GameCharacter.IPartnerCody>();
     }
 }

@@ -1,0 +1,21 @@
+namespace Undying.GameCharacter
+{
+    /// <summary>
+    /// Types the companion's interface (ICody.cs) names. Nothing in the scripts calls a member of them.
+    /// </summary>
+    public interface IPartner
+    {
+    }
+
+    public interface ICharacterCommand
+    {
+    }
+
+    public interface IAssistableCommand : ICharacterCommand
+    {
+    }
+
+    public enum CraftResult
+    {
+    }
+}

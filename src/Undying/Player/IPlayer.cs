@@ -1,0 +1,6 @@
+namespace Undying.Player
+{
+    public interface IPlayer
+    {
+    }
+}
