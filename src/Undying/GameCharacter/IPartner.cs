@@ -11,7 +11,7 @@ namespace Undying.GameCharacter
     {
     }
 
-    public interface IAssistableCommand : ICharacterCommand
+    public interface IAssistableCommand
     {
     }
 
