@@ -28,8 +28,6 @@ public class SlingshotController : MonoBehaviour
         // Progress is a distance along the unit direction from source1 to source2, not a fraction.
         // For example, 0.5 places the target 0.5 units from source1 whatever the gap. If the
         // sources coincide, the direction is zero and the target stays on source1.
-        var tgt = start + segment.normalized * progress;
-
-        target.position = tgt;
+        target.position = start + segment.normalized * progress;
     }
 }
