@@ -98,7 +98,7 @@ namespace Undying
                     // Starting at -100 means a target with AimPriority of -100 or lower is never
                     // chosen. On equal priority, the first one found wins.
                     int priority = -100;
-                    IAimTarget temp = null;
+                    IAimTarget bestTarget = null;
                     for (int i = 0; i < count; i++)
                     {
                         var other = _queryResult[i];
@@ -106,16 +106,16 @@ namespace Undying
                         if (target != null)
                         {
                             _forwardTargets.Add(target);
-                            int v = target.AimPriority;
-                            if (v > priority)
+                            int targetPriority = target.AimPriority;
+                            if (targetPriority > priority)
                             {
-                                temp = target;
-                                priority = v;
+                                bestTarget = target;
+                                priority = targetPriority;
                             }
                         }
                     }    
-                    if (temp != null && temp != _lockOnTarget){
-                        _lockOnTarget = temp;
+                    if (bestTarget != null && bestTarget != _lockOnTarget){
+                        _lockOnTarget = bestTarget;
                     }
                 }
                 // In manual mode a lock is dropped as soon as the target leaves the mouse sphere.
