@@ -1,7 +1,7 @@
 namespace Undying.GameCharacter
 {
     /// <summary>
-    /// Types the companion's interface (ICody.cs) names. Nothing in the scripts calls a member of them.
+    /// Types the companion's interface (IPartnerCody.cs) names. Nothing in the scripts calls a member of them.
     /// </summary>
     public interface IPartner
     {

@@ -1,7 +1,7 @@
 namespace Undying.Inventory
 {
     /// <summary>
-    /// Inventory types the companion's interface (ICody.cs) names. Nothing in the scripts calls a member of them.
+    /// Inventory types the companion's interface (IPartnerCody.cs) names. Nothing in the scripts calls a member of them.
     /// </summary>
     public class ItemReference
     {
